@@ -398,7 +398,7 @@ namespace MC34063_Universal_Calculator
 
             // The defaults file is read from the application directory; a missing or unreadable
             // file is not caught here.
-            DefaultValues defaultValues = DefaultValuesController.Load(AppDomain.CurrentDomain.BaseDirectory + "DefaultValues.xml");
+            DefaultValues defaultValues = DefaultValuesController.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultValues.xml"));
 
             _icValues = new ObservableCollection<ICValue>(defaultValues.ICValues);
             _diodeValues = new ObservableCollection<DiodeValue>(defaultValues.DiodeValues);
