@@ -366,7 +366,7 @@ namespace MC34063_Universal_Calculator
             if (_resistorStockValues != null)
             {
                 // Both stock lists are rebuilt on each call. A list stays null when "other" is
-                // chosen, and the Optimize methods must not be called then.
+                // chosen, and the parts it serves are then not rounded.
                 _resistorStockValues.Clear();
                 _resistorStockValues = null;
             }
@@ -464,6 +464,12 @@ namespace MC34063_Universal_Calculator
         // method to optimize capacitor value selection according to stock parts
         private double OptimizeCapacitor(double cVal, Optimization opt)
         {
+            // Without a stock list ("other" chosen) the value stays as calculated.
+            if (_capacitorStockValues == null)
+            {
+                return cVal;
+            }
+
             List<double> cValList = new List<double>();
 
             // Exponents -12 to -1 span picofarads up to tenths of a farad. Values are in farads.
@@ -496,6 +502,12 @@ namespace MC34063_Universal_Calculator
         // method to optimize resistor selection according to stock parts
         private double OptimizeResistor(double rVal, Optimization opt)
         {
+            // Without a stock list ("other" chosen) the value stays as calculated.
+            if (_resistorStockValues == null)
+            {
+                return rVal;
+            }
+
             List<double> rValList = new List<double>();
 
             // Exponents -1 to 5 cover resistors from tenths of an ohm up into the hundreds of
@@ -553,7 +565,7 @@ namespace MC34063_Universal_Calculator
             // save the real value we applied in this project
             Vout = inputData.Vout;
 
-            if (useStock)
+            if (useStock && _resistorStockValues != null)
             {
                 VoltageDivider vd = OptimizeDivider(inputData.Vref, inputData.Vout, inputData.IDiv);
 
@@ -570,12 +582,12 @@ namespace MC34063_Universal_Calculator
             //--------------------------------------------------------------------------------------------
 
             double D = ((Vout + inputData.DiodeVf) - inputData.Vinmax) / (inputData.Vinmax - inputData.Vsat);
-            double T = 1 / inputData.Frequency;
+            double T = 1.0 / inputData.Frequency;
             double toff = T / (D + 1);
             double ton = T - toff;
             
             double D2 = ((Vout + inputData.DiodeVf) - inputData.Vinmin) / (inputData.Vinmin - inputData.Vsat);
-            T = 1 / inputData.Frequency;
+            T = 1.0 / inputData.Frequency;
             toff = T / (D2 + 1);
             double ton2 = T - toff;
 
@@ -663,7 +675,7 @@ namespace MC34063_Universal_Calculator
             // save the real value we applied in this project
             Vout = inputData.Vout;
 
-            if (useStock)
+            if (useStock && _resistorStockValues != null)
             {
                 VoltageDivider vd = OptimizeDivider(inputData.Vref, inputData.Vout, inputData.IDiv);
 
@@ -679,12 +691,12 @@ namespace MC34063_Universal_Calculator
             //--------------------------------------------------------------------------------------------
 
             double D = ((Vout + inputData.DiodeVf) / (inputData.Vinmax - inputData.Vsat - Vout));
-            double T = 1 / inputData.Frequency;
+            double T = 1.0 / inputData.Frequency;
             double toff = T / (D + 1);
             double ton = T - toff;
             
             double D2 = ((Vout + inputData.DiodeVf) / (inputData.Vinmin - inputData.Vsat - Vout));
-            T = 1 / inputData.Frequency;
+            T = 1.0 / inputData.Frequency;
             double toff2 = T / (D2 + 1);
             double ton2 = T - toff2;
 
@@ -711,8 +723,7 @@ namespace MC34063_Universal_Calculator
 
             Iinmax = ton * (inputData.Vinmax - inputData.Vsat - Vout) / (L * 0.000001);
 
-            // Here the threshold is 0.33 V, while the other circuit types use 0.3 V.
-            Rsc = 0.33 / Iinmax;
+            Rsc = 0.3 / Iinmax;
 
             if (useStock)
             {
@@ -751,7 +762,7 @@ namespace MC34063_Universal_Calculator
             Vout = inputData.Vout;
 
 
-            if (useStock)
+            if (useStock && _resistorStockValues != null)
             {
                 VoltageDivider vd = OptimizeDivider(inputData.Vref, inputData.Vout, inputData.IDiv);
 
@@ -768,12 +779,12 @@ namespace MC34063_Universal_Calculator
             // -------------------------------------------------------------------------------------------
 
             double D = (Vout + inputData.DiodeVf + inputData.Diode2Vf) / (inputData.Vinmax - inputData.Vsat - inputData.Vsat2);
-            double T = 1 / inputData.Frequency;
+            double T = 1.0 / inputData.Frequency;
             double toff = T / (D + 1);
             double ton = T - toff;
 
             double D2 = (Vout + inputData.DiodeVf + inputData.Diode2Vf) / (inputData.Vinmin - inputData.Vsat - inputData.Vsat2);
-            T = 1 / inputData.Frequency;
+            T = 1.0 / inputData.Frequency;
             double toff2 = T / (D2 + 1);
             double ton2 = T - toff2;
 
@@ -861,7 +872,7 @@ namespace MC34063_Universal_Calculator
             // save the real value we applied in this project
             Vout = inputData.Vout;
 
-            if (useStock)
+            if (useStock && _resistorStockValues != null)
             {
                 VoltageDivider vd = OptimizeDivider(inputData.Vref, Math.Abs(inputData.Vout), inputData.IDiv);
 
@@ -879,12 +890,12 @@ namespace MC34063_Universal_Calculator
 
 
             double D = (Math.Abs(Vout) + inputData.DiodeVf) / (inputData.Vinmax - inputData.Vsat);
-            double T = 1 / inputData.Frequency;
+            double T = 1.0 / inputData.Frequency;
             double toff = T / (D + 1);
             double ton = T - toff;
 
             double D2 = (Math.Abs(Vout) + inputData.DiodeVf) / (inputData.Vinmin - inputData.Vsat);
-            T = 1 / inputData.Frequency;
+            T = 1.0 / inputData.Frequency;
             double toff2 = T / (D2 + 1);
             double ton2 = T - toff2;
 
@@ -906,9 +917,7 @@ namespace MC34063_Universal_Calculator
             double Vin = ton2 * (inputData.Vinmin - inputData.Vsat) / Ipeak;
             double Vin2 = ton * (inputData.Vinmax - inputData.Vsat) / Vin;
 
-            // Unlike the other branches, this uses ton2 rather than ton, so Iinmax differs from
-            // Vin2. Rsc is still based on Vin2.
-            Iinmax = ton2 * (inputData.Vinmax - inputData.Vsat) / Vin;
+            Iinmax = Vin2;
 
             Rsc = 0.3 / Vin2;
 

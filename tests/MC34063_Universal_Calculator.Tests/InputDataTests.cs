@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using WPFLocalizeExtension.Extensions;
@@ -41,6 +42,40 @@ namespace MC34063_Universal_Calculator.Tests
             Assert.Equal(ic.Tmin, input.Tmin);
             Assert.Equal(ic.Tmax, input.Tmax);
             Assert.Equal(input.SelectedDiodeValue.Vf, input.DiodeVf);
+        }
+
+        [Fact]
+        public void UpDownSwitchesWhenVoutLiesInsideTheVinRange()
+        {
+            var input = new InputData();
+            var switched = new List<bool>();
+            input.UpDownSwitch += (sender, isUpDown) => switched.Add(isUpDown);
+
+            input.Vinmax = 18;
+            Assert.True(input.IsUpDown);
+            input.Vinmax = 10;
+            Assert.False(input.IsUpDown);
+            Assert.Equal(new[] { true, false }, switched);
+        }
+
+        [Fact]
+        public void PlainVsatAboveTheVinRangeVsatDarlingtonOtherwise()
+        {
+            var input = new InputData();
+            ICValue ic = input.SelectedICValue;
+            Assert.Equal(ic.Vsat, input.Vsat);
+            input.Vinmax = 18;
+            Assert.Equal(ic.VsatDarlington, input.Vsat);
+        }
+
+        [Fact]
+        public void ChoosingTheCustomIcEnablesVref()
+        {
+            var input = new InputData();
+            Assert.False(input.VrefEnabled);
+            input.SelectedICValue = input.IcValues.Last();
+            Assert.Equal(Other(), input.SelectedICValue.Name);
+            Assert.True(input.VrefEnabled);
         }
     }
 }
