@@ -37,11 +37,11 @@ namespace MC34063_Universal_Calculator.Tests
         }
 
         /// <summary>
-        /// The on-time of the step-up with the start values (5 V to 12 V at 50 kHz).
+        /// The ratio ton/toff of the step-up with the start values (5 V to 12 V).
         /// </summary>
-        private static double StepUpOnTime(InputData input)
+        private static double StepUpRatio(InputData input)
         {
-            return OnTime(50000, (12 + input.DiodeVf - 5) / (5 - input.SelectedICValue.Vsat));
+            return (12 + input.DiodeVf - 5) / (5 - input.SelectedICValue.Vsat);
         }
 
         [Fact]
@@ -52,8 +52,8 @@ namespace MC34063_Universal_Calculator.Tests
             Assert.Equal(OutputData.RegulatorType.UP, Calculate(input, false, out output));
 
             double vin = 5, vout = 12, iout = 0.1, f = 50000, vsat = input.SelectedICValue.Vsat;
-            double ratio = (vout + input.DiodeVf - vin) / (vin - vsat);
-            double ton = StepUpOnTime(input);
+            double ratio = StepUpRatio(input);
+            double ton = OnTime(f, ratio);
             double ipeak = 2 * iout * (ratio + 1);
             double l = (vin - vsat) * ton / ipeak;
             double rsc = 0.3 / ipeak;
@@ -81,7 +81,7 @@ namespace MC34063_Universal_Calculator.Tests
 
             output.Co = 470;
             // The ripple left for the ESR after the comparator's and the capacitor's own share.
-            double ripple = 0.1 - 1.5e-3 * output.Vout / input.Vref - 0.1 * StepUpOnTime(input) / 470e-6;
+            double ripple = 0.1 - 1.5e-3 * output.Vout / input.Vref - 0.1 * OnTime(50000, StepUpRatio(input)) / 470e-6;
             AssertNear(ripple / output.Ipeak, output.MaxESR);
         }
 
