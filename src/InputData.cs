@@ -72,7 +72,7 @@ namespace MC34063_Universal_Calculator
                 // Copies every IC limit into the inputs, overwriting any values the user typed for
                 // the previous IC.
                 Fmax = value.MaxFrequency;
-                Vsat = value.Vsat;
+                Vsat = Vout > Vinmin && Vout > Vinmax ? value.Vsat : value.VsatDarlington;
                 Vref = value.Vref;
                 VrefAccuracy = value.Accuracy;
                 Tmax = value.Tmax;
@@ -456,8 +456,7 @@ namespace MC34063_Universal_Calculator
         public event PropertyChangedEventHandler PropertyChanged = delegate { };
         protected void NotifyPropertyChanged(String info)
         {
-            // Only changes to the voltage range pick Vsat again, so choosing an IC alone leaves
-            // Vsat at that IC's plain value until one of these three is set.
+            // Changes to the voltage range pick Vsat again, by the same rule as choosing an IC.
             if (info == "Vinmax" || info == "Vinmin" || info == "Vout")
             {
                 // The plain Vsat applies only when Vout is above both ends of the input range; any

@@ -252,12 +252,16 @@ namespace MC34063_Universal_Calculator
     #region Privates
 
     /// <summary>
-    /// Reads the browser command registered for http under the current user and starts it directly
-    /// with the donation address in place of %1.
+    /// Reads the browser command registered for http (for the current user, else for the machine)
+    /// and starts it directly with the donation address in place of %1.
     /// </summary>
     private void btnDonate_Click(object sender, RoutedEventArgs e)
     {
-      String monitorString = Registry.CurrentUser.OpenSubKey(@"Software\Classes\http\shell\open\command").GetValue(null).ToString() + " ";
+      String monitorString;
+      using (RegistryKey command = Registry.ClassesRoot.OpenSubKey(@"http\shell\open\command"))
+      {
+        monitorString = command.GetValue(null).ToString() + " ";
+      }
       // Splits the command line into tokens, each optionally quoted; the trailing space added
       // above lets the last token match.
       Match match = Regex.Match(monitorString, "(?<quote>[\"]?)(?<param>(?:\\k<quote>{2}|[^\"]+)*)\\k<quote>[ ]+");

@@ -662,8 +662,8 @@ namespace MC34063_Universal_Calculator
             }
             Rdriver = vBE;
 
-            // Co is in microfarads and rounded to whole µF, so values below 0.5 µF become 0.
-            Co = Math.Round(ipPP * 1000000);
+            // Co is in microfarads, rounded to whole picofarads.
+            Co = Math.Round(ipPP * 1000000, 6);
         }
 
         private void CalculateDOWN(InputData inputData, bool useStock)
@@ -749,7 +749,7 @@ namespace MC34063_Universal_Calculator
 
             Vripple = inputData.Vripplepp;              
 
-            Co = Math.Round(ipPP * 1000000);                                                                
+            Co = Math.Round(ipPP * 1000000, 6);                                                                
         }
 
         private void CalculateUPDOWN(InputData inputData, bool useStock)
@@ -860,7 +860,7 @@ namespace MC34063_Universal_Calculator
                 RB = OptimizeResistor(RB, Optimization.BEST);
             }
           
-            Co = Math.Round(ipPP * 1000000);
+            Co = Math.Round(ipPP * 1000000, 6);
         }
 
         private void CalculateINVERT(InputData inputData, bool useStock)
@@ -952,7 +952,7 @@ namespace MC34063_Universal_Calculator
 
             Vripple = inputData.Vripplepp;
 
-            Co = Math.Round(ipPP * 1000000);
+            Co = Math.Round(ipPP * 1000000, 6);
         }
         #endregion
     }

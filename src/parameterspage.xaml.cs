@@ -225,7 +225,7 @@ namespace MC34063_Universal_Calculator
                     FadeControl(bgVinMax, false);
                     FadeControl(bgVinMin, false);
                     bgVinMin.ToolTip = bgVinMax.ToolTip = null;
-                    btnCalculate.IsEnabled = true;
+                    btnCalculate.IsEnabled = !IsFadedIn(bgFrequency) && !(IsFadedIn(bgVout) && bgVout.Background == this.FindResource("BGError"));
                     bgVinMax.Tag = bgVinMin.Tag = Faded.Out;
                 }
             }
@@ -271,9 +271,9 @@ namespace MC34063_Universal_Calculator
                         }
                         else
                             tt.ImageSource = GetImageResource("/MC34063_Universal_Calculator;component/Images/warning_32.png");
-                        // This re-enables Calculate even if a Vin or frequency error disabled it
-                        // earlier. The button state reflects whichever check ran last.
-                        btnCalculate.IsEnabled = true;
+                        // A warning alone leaves Calculate enabled unless a Vin or frequency error
+                        // is still shown.
+                        btnCalculate.IsEnabled = !IsFadedIn(bgVinMax) && !IsFadedIn(bgFrequency);
                         ttVoutText += GetLocalizedValue("MC34063_Universal_Calculator:Global:voltageNoInternalQ") + "\n";
                     }
 
@@ -288,7 +288,7 @@ namespace MC34063_Universal_Calculator
                     FadeControl(bgVout, false);
                     bgVout.ToolTip = null;
                     bgVout.Tag = Faded.Out;
-                    btnCalculate.IsEnabled = true;
+                    btnCalculate.IsEnabled = !IsFadedIn(bgVinMax) && !IsFadedIn(bgFrequency);
                 }                
             }
 
@@ -318,7 +318,7 @@ namespace MC34063_Universal_Calculator
                     FadeControl(bgFrequency, false);
                     bgFrequency.Tag = Faded.Out;
                     bgFrequency.ToolTip = null;
-                    btnCalculate.IsEnabled = true;
+                    btnCalculate.IsEnabled = !IsFadedIn(bgVinMax) && !(IsFadedIn(bgVout) && bgVout.Background == this.FindResource("BGError"));
                 }
             }
 

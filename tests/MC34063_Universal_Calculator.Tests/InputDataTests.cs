@@ -66,6 +66,10 @@ namespace MC34063_Universal_Calculator.Tests
             Assert.Equal(ic.Vsat, input.Vsat);
             input.Vinmax = 18;
             Assert.Equal(ic.VsatDarlington, input.Vsat);
+
+            // Another IC chosen for the up/down range keeps to its Darlington value.
+            input.SelectedICValue = input.IcValues[1];
+            Assert.Equal(input.IcValues[1].VsatDarlington, input.Vsat);
         }
 
         [Fact]

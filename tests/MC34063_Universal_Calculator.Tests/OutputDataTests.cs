@@ -63,7 +63,7 @@ namespace MC34063_Universal_Calculator.Tests
             AssertNear(ipeak, output.Iinmax);
             AssertNear(l * 1e6, output.L);
             AssertNear(rsc, output.Rsc);
-            Assert.Equal(Math.Round(9 * iout * ton / 0.1 * 1e6), output.Co);
+            Assert.Equal(Math.Round(9 * iout * ton / 0.1 * 1e6, 6), output.Co);
             Assert.Equal((int)f, output.Frequency);
             AssertNear(100 * ton * f, output.DutyCycle);
             AssertNear((vin - vsat - ipeak * rsc) / (ipeak / 20 + 0.007), output.Rdriver);
@@ -108,8 +108,16 @@ namespace MC34063_Universal_Calculator.Tests
             AssertNear(l * 1e6, output.L);
             AssertNear(iinmax, output.Iinmax);
             AssertNear(0.3, output.Rsc * output.Iinmax);
-            Assert.Equal(Math.Round(ipeak / f / (8 * 0.1) * 1e6), output.Co);
+            Assert.Equal(Math.Round(ipeak / f / (8 * 0.1) * 1e6, 6), output.Co);
             AssertDivider(input, output, output.R1, output.R2);
+
+            // 0.2 A peak at 100 kHz and 1 V ripple needs only 0.25 µF.
+            input.Ioutmax = 0.1;
+            input.Frequency = 100000;
+            input.Vripplepp = 1;
+            Calculate(input, false, out output);
+            Assert.Equal(0.25, output.Co);
+            Assert.False(double.IsInfinity(output.MaxESR));
         }
 
         [Fact]
@@ -133,7 +141,7 @@ namespace MC34063_Universal_Calculator.Tests
             AssertNear(l * 1e6, output.L);
             AssertNear((14 - vsat) * ton / l, output.Iinmax);
             AssertNear(0.3, output.Rsc * output.Iinmax);
-            Assert.Equal(Math.Round(9 * 0.1 * ton2 / 0.1 * 1e6), output.Co);
+            Assert.Equal(Math.Round(9 * 0.1 * ton2 / 0.1 * 1e6, 6), output.Co);
             AssertNear(-12, output.Vout);
             // R2 is the resistor to ground here, R1 the one to Vout.
             AssertDivider(input, output, output.R2, output.R1);
@@ -164,7 +172,7 @@ namespace MC34063_Universal_Calculator.Tests
             AssertNear(rsc, output.Rsc);
             AssertNear(rbe, output.RBE);
             AssertNear((6 - vsat - ipeak * rsc - vsat2) / (ipeak / 20 + vsat2 / rbe), output.RB);
-            Assert.Equal(Math.Round(9 * 0.1 * ton2 / 0.1 * 1e6), output.Co);
+            Assert.Equal(Math.Round(9 * 0.1 * ton2 / 0.1 * 1e6, 6), output.Co);
             AssertDivider(input, output, output.R1, output.R2);
         }
 
