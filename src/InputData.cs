@@ -70,9 +70,8 @@ namespace MC34063_Universal_Calculator
                 }
 
                 // Copies every IC limit into the inputs, overwriting any values the user typed for
-                // the previous IC.
+                // the previous IC; Vsat was already picked by NotifyPropertyChanged above.
                 Fmax = value.MaxFrequency;
-                Vsat = Vout > Vinmin && Vout > Vinmax ? value.Vsat : value.VsatDarlington;
                 Vref = value.Vref;
                 VrefAccuracy = value.Accuracy;
                 Tmax = value.Tmax;
@@ -456,8 +455,8 @@ namespace MC34063_Universal_Calculator
         public event PropertyChangedEventHandler PropertyChanged = delegate { };
         protected void NotifyPropertyChanged(String info)
         {
-            // Changes to the voltage range pick Vsat again, by the same rule as choosing an IC.
-            if (info == "Vinmax" || info == "Vinmin" || info == "Vout")
+            // Changes to the voltage range or the IC pick Vsat again.
+            if (info == "Vinmax" || info == "Vinmin" || info == "Vout" || info == "SelectedICValue")
             {
                 // The plain Vsat applies only when Vout is above both ends of the input range; any
                 // overlap or a pure step-down falls back to VsatDarlington.
