@@ -103,12 +103,12 @@ namespace MC34063_Universal_Calculator
 
             }
             
-            public VoltageDivider(double r1, double r2, double vDivider, double expectedRatio, double expacedCurrent)
+            public VoltageDivider(double r1, double r2, double vDivider, double expectedRatio, double expectedCurrent)
             {
                 _r1 = r1;
                 _r2 = r2;
                 _expectedRatio = expectedRatio;
-                _expectedCurrent = expacedCurrent;
+                _expectedCurrent = expectedCurrent;
                 _Vdivider = vDivider;
             }
 
@@ -456,9 +456,7 @@ namespace MC34063_Universal_Calculator
             }
 
             // Anonymous Predicate
-            var result = valuePool.OrderBy(d => d.Error).First();
-
-            return result;
+            return valuePool.OrderBy(d => d.Error).First();
         }
 
         // method to optimize capacitor value selection according to stock parts
@@ -608,16 +606,16 @@ namespace MC34063_Universal_Calculator
             // For this circuit the peak current is 2 * Iout * (ton/toff + 1).
             Ipeak = 2 * inputData.Ioutmax * (D2 + 1);
 
-            // This is the inductance in henries, L = (Vin - Vsat) * ton / Ipeak, despite the name
-            // Vin. Below, L is shown in microhenries.
-            double Vin = ton2 * (inputData.Vinmin - inputData.Vsat) / Ipeak;
-            // The peak current at Vinmax with that inductance, despite the name Vin2.
-            double Vin2 = ton * (inputData.Vinmax - inputData.Vsat) / Vin;
-            Iinmax = Vin2;
+            // The inductance in henries, L = (Vin - Vsat) * ton / Ipeak. Below, L is shown in
+            // microhenries.
+            double inductance = ton2 * (inputData.Vinmin - inputData.Vsat) / Ipeak;
+            // The peak current at Vinmax with that inductance.
+            double ipeakVinmax = ton * (inputData.Vinmax - inputData.Vsat) / inductance;
+            Iinmax = ipeakVinmax;
 
             // A 0.3 V sense threshold divided by the peak current gives Rsc in ohms. LOWER picks a
             // smaller resistor, so the current limit does not come out lower.
-            Rsc = 0.3 / Vin2;
+            Rsc = 0.3 / ipeakVinmax;
 
             if (useStock)
             {
@@ -627,17 +625,16 @@ namespace MC34063_Universal_Calculator
             // Ct is given in picofarads and truncated to an int.
             Ct = (int)(Math.Floor(1E+12 * cVal));
 
-            L = 1000000 * Vin;
+            L = 1000000 * inductance;
 
             // -----------------------------------------------------------
-            double currentCoil = 9 * inputData.Ioutmax * ton2;
             // C = 9 * Iout * ton / Vripple, in farads. UPPER picks the next larger stock value. If
             // it exceeds every stock value, OptimizeCapacitor throws.
-            double ipPP = currentCoil / inputData.Vripplepp;
+            double cOut = 9 * inputData.Ioutmax * ton2 / inputData.Vripplepp;
 
             if (useStock)
             {
-                ipPP = OptimizeCapacitor(ipPP, Optimization.UPPER);
+                cOut = OptimizeCapacitor(cOut, Optimization.UPPER);
             }
 
             Frequency = (int)(Math.Round(1 / (ton2 + toff)));
@@ -651,19 +648,17 @@ namespace MC34063_Universal_Calculator
 
             Vripple = inputData.Vripplepp;
 
-            double vBE;
-
             // resulting voltage between Vin and Vout = internal reference + input for comparator!
-            vBE = (inputData.Vinmin - inputData.Vsat - (Ipeak * Rsc)) / (Ipeak / 20 + 0.006999999999999999);
+            double rDriver = (inputData.Vinmin - inputData.Vsat - (Ipeak * Rsc)) / (Ipeak / 20 + 0.006999999999999999);
 
             if (useStock)
             {
-                vBE = OptimizeResistor(vBE, Optimization.BEST);
+                rDriver = OptimizeResistor(rDriver, Optimization.BEST);
             }
-            Rdriver = vBE;
+            Rdriver = rDriver;
 
             // Co is in microfarads, rounded to whole picofarads.
-            Co = Math.Round(ipPP * 1000000, 6);
+            Co = Math.Round(cOut * 1000000, 6);
         }
 
         private void CalculateDOWN(InputData inputData, bool useStock)
@@ -731,11 +726,11 @@ namespace MC34063_Universal_Calculator
             }
 
             // -----------------------------------------------------------
-            double ipPP = Ipeak * (ton2 + toff2) / (8 * inputData.Vripplepp);
+            double cOut = Ipeak * (ton2 + toff2) / (8 * inputData.Vripplepp);
 
             if (useStock)
             {
-                ipPP = OptimizeCapacitor(ipPP, Optimization.UPPER);
+                cOut = OptimizeCapacitor(cOut, Optimization.UPPER);
             }
             
             Frequency = (int)(Math.Round(1 / (ton2 + toff2)));
@@ -749,7 +744,7 @@ namespace MC34063_Universal_Calculator
 
             Vripple = inputData.Vripplepp;              
 
-            Co = Math.Round(ipPP * 1000000, 6);                                                                
+            Co = Math.Round(cOut * 1000000, 6);                                                                
         }
 
         private void CalculateUPDOWN(InputData inputData, bool useStock)
@@ -804,11 +799,11 @@ namespace MC34063_Universal_Calculator
 
             Ipeak = 2 * inputData.Ioutmax * (D2 + 1);
 
-            double Vin = ton2 * (inputData.Vinmin - inputData.Vsat - inputData.Vsat2) / Ipeak;
-            double Vin2 = ton * (inputData.Vinmax - inputData.Vsat - inputData.Vsat2) / Vin;
-            Iinmax = Vin2;
+            double inductance = ton2 * (inputData.Vinmin - inputData.Vsat - inputData.Vsat2) / Ipeak;
+            double ipeakVinmax = ton * (inputData.Vinmax - inputData.Vsat - inputData.Vsat2) / inductance;
+            Iinmax = ipeakVinmax;
 
-            Rsc = 0.3 / Vin2;
+            Rsc = 0.3 / ipeakVinmax;
 
             if (useStock)
             {
@@ -817,15 +812,14 @@ namespace MC34063_Universal_Calculator
 
             Ct = (int)(Math.Floor(1E+12 * cVal));
 
-            L = 1000000 * Vin;
+            L = 1000000 * inductance;
 
             // -----------------------------------------------------------
-            double currentCoil = 9 * inputData.Ioutmax * ton2;
-            double ipPP = currentCoil / inputData.Vripplepp;
+            double cOut = 9 * inputData.Ioutmax * ton2 / inputData.Vripplepp;
 
             if (useStock)
             {
-                ipPP = OptimizeCapacitor(ipPP, Optimization.UPPER);
+                cOut = OptimizeCapacitor(cOut, Optimization.UPPER);
             }
 
             Frequency = (int)(Math.Round(1 / (ton2 + toff2)));
@@ -840,9 +834,9 @@ namespace MC34063_Universal_Calculator
             Vripple = inputData.Vripplepp;
 
             // resulting voltage between Vin and Vout = internal reference + input for comparator!
-            double peakCurrent = Ipeak / 20;
+            double baseCurrent = Ipeak / 20;
 
-            // RBE = 200 / Ipeak in ohms. Vbe2 below is the current through it.
+            // RBE = 200 / Ipeak in ohms. iRBE below is the current through it.
             RBE = 200 / Ipeak;
 
             if (useStock)
@@ -850,17 +844,17 @@ namespace MC34063_Universal_Calculator
                 RBE = OptimizeResistor(RBE, Optimization.BEST);
             }
 
-            double Vbe2 = inputData.Vsat2 / RBE;
+            double iRBE = inputData.Vsat2 / RBE;
             // RB uses the Rsc that may already have been chosen from stock, so Rsc must be set
             // before this line.
-            RB = (inputData.Vinmin - inputData.Vsat - (Ipeak * Rsc) - inputData.Vsat2) / (peakCurrent + Vbe2);
+            RB = (inputData.Vinmin - inputData.Vsat - (Ipeak * Rsc) - inputData.Vsat2) / (baseCurrent + iRBE);
 
             if (useStock)
             {
                 RB = OptimizeResistor(RB, Optimization.BEST);
             }
           
-            Co = Math.Round(ipPP * 1000000, 6);
+            Co = Math.Round(cOut * 1000000, 6);
         }
 
         private void CalculateINVERT(InputData inputData, bool useStock)
@@ -914,12 +908,12 @@ namespace MC34063_Universal_Calculator
 
             Ipeak = 2 * inputData.Ioutmax * (D2 + 1);
 
-            double Vin = ton2 * (inputData.Vinmin - inputData.Vsat) / Ipeak;
-            double Vin2 = ton * (inputData.Vinmax - inputData.Vsat) / Vin;
+            double inductance = ton2 * (inputData.Vinmin - inputData.Vsat) / Ipeak;
+            double ipeakVinmax = ton * (inputData.Vinmax - inputData.Vsat) / inductance;
 
-            Iinmax = Vin2;
+            Iinmax = ipeakVinmax;
 
-            Rsc = 0.3 / Vin2;
+            Rsc = 0.3 / ipeakVinmax;
 
             if (useStock)
             {
@@ -928,16 +922,15 @@ namespace MC34063_Universal_Calculator
 
             Ct = (int)(Math.Floor(1E+12 * cVal));
 
-            L = 1000000 * Vin;
+            L = 1000000 * inductance;
 
             // -----------------------------------------------------------
 
-            double currentCoil = 9 * inputData.Ioutmax * ton2;
-            double ipPP = currentCoil / inputData.Vripplepp;
+            double cOut = 9 * inputData.Ioutmax * ton2 / inputData.Vripplepp;
 
             if (useStock)
             {
-                ipPP = OptimizeCapacitor(ipPP, Optimization.UPPER);
+                cOut = OptimizeCapacitor(cOut, Optimization.UPPER);
             }
 
             Frequency = (int)(Math.Round(1 / (ton2 + toff2)));
@@ -952,7 +945,7 @@ namespace MC34063_Universal_Calculator
 
             Vripple = inputData.Vripplepp;
 
-            Co = Math.Round(ipPP * 1000000, 6);
+            Co = Math.Round(cOut * 1000000, 6);
         }
         #endregion
     }
