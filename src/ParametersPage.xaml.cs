@@ -252,7 +252,7 @@ namespace MC34063_Universal_Calculator
                     // not used.
                     if (inverterror)
                     {
-                        bgVout.Background = (System.Windows.Media.Brush)this.FindResource("BGError");
+                        bgVout.Background = (Brush)this.FindResource("BGError");
                         btnCalculate.IsEnabled = false;
                         LocTextExtension ttTitle = new LocTextExtension("MC34063_Universal_Calculator:Global:vouterror");
                         ttTitle.SetBinding(tt, RibbonToolTip.TitleProperty);
@@ -261,7 +261,7 @@ namespace MC34063_Universal_Calculator
                     }
                     else
                     {
-                        bgVout.Background = (System.Windows.Media.Brush)this.FindResource("BGWarning");
+                        bgVout.Background = (Brush)this.FindResource("BGWarning");
                         LocTextExtension ttTitle = new LocTextExtension("MC34063_Universal_Calculator:Global:voutwarning");
                         ttTitle.SetBinding(tt, RibbonToolTip.TitleProperty);
                         if (highvoltage)
@@ -608,8 +608,8 @@ namespace MC34063_Universal_Calculator
         public void Clear()
         {
             // componentvalues and outputparameters
-            OutputData tempOuput = new OutputData();
-            // The OutputData() constructor used above does not take the input, so tempOuput is
+            OutputData tempOutput = new OutputData();
+            // The OutputData() constructor used above does not take the input, so tempOutput is
             // only a source of default values.
             InputData tempInput = new InputData();
 
@@ -622,7 +622,7 @@ namespace MC34063_Universal_Calculator
             foreach (System.Reflection.PropertyInfo pInfoOutput in typeof(OutputData).GetProperties())
             {
                 if (pInfoOutput.CanWrite && !pInfoOutput.PropertyType.IsArray && !pInfoOutput.PropertyType.Name.ToUpper().Contains("COLLECTION"))
-                    pInfoOutput.SetValue(_outputData, pInfoOutput.GetValue(tempOuput, null), null);
+                    pInfoOutput.SetValue(_outputData, pInfoOutput.GetValue(tempOutput, null), null);
             }
             
             // Only the ESR warning is reset here. Other warnings clear once the reset values raise
