@@ -171,7 +171,7 @@ namespace MC34063_Universal_Calculator
             this.InitializeComponent();
 
             // Cin is a fixed 100 on every page and is not taken from the computed results.
-            Cin = 100F;
+            Cin = 100;
         }
         #endregion
     }

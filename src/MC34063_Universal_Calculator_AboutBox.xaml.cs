@@ -257,14 +257,14 @@ namespace MC34063_Universal_Calculator
     /// </summary>
     private void btnDonate_Click(object sender, RoutedEventArgs e)
     {
-      String monitorString;
+      String browserCommand;
       using (RegistryKey command = Registry.ClassesRoot.OpenSubKey(@"http\shell\open\command"))
       {
-        monitorString = command.GetValue(null).ToString() + " ";
+        browserCommand = command.GetValue(null).ToString() + " ";
       }
       // Splits the command line into tokens, each optionally quoted; the trailing space added
       // above lets the last token match.
-      Match match = Regex.Match(monitorString, "(?<quote>[\"]?)(?<param>(?:\\k<quote>{2}|[^\"]+)*)\\k<quote>[ ]+");
+      Match match = Regex.Match(browserCommand, "(?<quote>[\"]?)(?<param>(?:\\k<quote>{2}|[^\"]+)*)\\k<quote>[ ]+");
       String browser = match.Value.Trim(new char[] { ' ', '\\', '"' });
       String parameter = "";
       // Every token after the first is rejoined as the argument string, so any %1 placeholder
@@ -279,7 +279,7 @@ namespace MC34063_Universal_Calculator
 
     #endregion
 
-    #region Connstants
+    #region Constants
 
     // Constants to read the Property Element from the resource
     private const string propertyNameTitle = "Title";

@@ -26,7 +26,7 @@ namespace MC34063_Universal_Calculator
     {
       InitializeComponent();
 
-      // Chage the Language when the windows language has been changed
+      // Change the language when the windows language has been changed
       Microsoft.Win32.SystemEvents.UserPreferenceChanged += new Microsoft.Win32.UserPreferenceChangedEventHandler(SystemEvents_UserPreferenceChanged);
     }
 
@@ -53,8 +53,8 @@ namespace MC34063_Universal_Calculator
     }
     private void MenuItem_Help_Info_Click(object sender, RoutedEventArgs e)
     {
-      MC34063_Universal_Calculator_AboutBox AboutBox = new MC34063_Universal_Calculator_AboutBox(this);
-      AboutBox.ShowDialog();
+      MC34063_Universal_Calculator_AboutBox aboutBox = new MC34063_Universal_Calculator_AboutBox(this);
+      aboutBox.ShowDialog();
     }
     #endregion MenuItem-Events
 
@@ -95,7 +95,7 @@ namespace MC34063_Universal_Calculator
       {
         // The window size is captured before navigating and restored afterwards so the new page
         // does not resize the window.
-        Size newSize = new Size(ActualWidth, ActualHeight);
+        Size oldSize = new Size(ActualWidth, ActualHeight);
         switch (_paramsPage.CurrentRegType)
         {
           case OutputData.RegulatorType.UP:
@@ -151,8 +151,8 @@ namespace MC34063_Universal_Calculator
           default:
             return;
         }
-        this.Height = newSize.Height;
-        this.Width = newSize.Width;
+        this.Height = oldSize.Height;
+        this.Width = oldSize.Width;
         MenuItemAnsichtBerechnung.IsChecked = false;
         if (MenuItemAnsichtSchaltung.IsChecked == false)
           MenuItemAnsichtSchaltung.IsChecked = true;

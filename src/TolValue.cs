@@ -51,12 +51,12 @@ namespace MC34063_Universal_Calculator
     /// </summary>
     public override String ToString()
     {
-      String local;
+      String other;
       // The localized text is resolved on each call, so the comparison follows the current
       // language.
-      WPFLocalizeExtension.Extensions.LocTextExtension lter = new WPFLocalizeExtension.Extensions.LocTextExtension("MC34063_Universal_Calculator:Global:Andere");
-      lter.ResolveLocalizedValue(out local);
-      if (this._name == local)
+      WPFLocalizeExtension.Extensions.LocTextExtension locOtherText = new WPFLocalizeExtension.Extensions.LocTextExtension("MC34063_Universal_Calculator:Global:Andere");
+      locOtherText.ResolveLocalizedValue(out other);
+      if (this._name == other)
         return this._name;
       else
         return this._name + "\t" + this._value.ToString("F1") + "%";
